@@ -64,6 +64,7 @@ public class TrialKeyABoxScript : MonoBehaviour
         {
             if (zoneText.text == lines[index])
             {
+                NextText();
             }
         }
 

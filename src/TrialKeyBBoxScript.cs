@@ -62,6 +62,7 @@ public class TrialKeyBBoxScript : MonoBehaviour
         {
             if (zoneText.text == lines[index])
             {
+                NextText();
             }
         }
 

@@ -62,6 +62,7 @@ public class TrialKeyCBoxScript : MonoBehaviour
         {
             if (zoneText.text == lines[index])
             {
+                NextText();
             }
         }
 

@@ -61,6 +61,7 @@ public class TrialKeyExtraBoxScript : MonoBehaviour
         {
             if (zoneText.text == lines[index])
             {
+                NextText();
             }
         }
 
