@@ -472,9 +472,7 @@ public class TrialPlayerScript : MonoBehaviour
                 speedStandard = playerSpeed;
             }
         }
-        // Here the instance field drives the static, which is the opposite direction from the
-        // mirrors at the top of FixedUpdate.
-        cgCooldown = cgCooldownfloat;
+        cgCooldownfloat = cgCooldown;
     }
 
     /// <summary>

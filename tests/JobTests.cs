@@ -163,7 +163,7 @@ public class JobTests : TrialTest
     [InlineData("Enemy01", "Player.cg1Panel")]
     [InlineData("Enemy11B", "Player.cg2Panel")]
     [InlineData("Enemy03A", "Player.cg3Panel")]
-    public void AtArmour75OrLessTheseEnemiesOpenTheirCgPanelFor3Seconds(string enemy, string panel)
+    public void AtArmour75OrLessTheseEnemiesOpenTheirCgPanelFor3SecondsAndNotAgainBefore6(string enemy, string panel)
     {
         SkipIntro();
         Hero.playerActualArmor = 76;
@@ -174,6 +174,12 @@ public class JobTests : TrialTest
         Engine.Run(140);
         Assert.True(Find(panel).activeSelf);
         Engine.Run(10);
+        Assert.False(Find(panel).activeSelf);
+        Place(at.x, at.y - 6);
+        Engine.Run(2);
+        at = Find(enemy).transform.position;
+        Place(at.x, at.y + 0.5f);
+        Engine.Run(2);
         Assert.False(Find(panel).activeSelf);
     }
 
