@@ -35,7 +35,7 @@ public class TrialEnemy01Script : MonoBehaviour
     public GameObject ProjectilE01aPrefab;
     public Transform ProjectilSpawn;
     public static bool enemyDefeated;
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
     public GameObject OrbePrefab;
     public Transform SpawnOrbe;
@@ -161,8 +161,7 @@ public class TrialEnemy01Script : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D col)
     {   
-        // While knocked back, hits of any bullet tag are ignored. The static flag also shields
-        // every other enemy of this type.
+        // While knocked back, hits of any bullet tag are ignored.
         if(col.tag == "Bullet" && EnemyOnKnockBack == false)
         {
             Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
@@ -281,7 +280,7 @@ public class TrialEnemy01Script : MonoBehaviour
     }
     IEnumerator OutOfKnockBack()
     {
-        // Waits 1 s and then clears the shared knockback flag. If the flag was already false at
+        // Waits 1 s and then clears the knockback flag. If the flag was already false at
         // the start, nothing happens.
         if(EnemyOnKnockBack == true)
         {

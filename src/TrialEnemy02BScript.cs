@@ -24,12 +24,12 @@ public class TrialEnemy02BScript : MonoBehaviour {
     public float playerPos;
 
     /// <summary>
-    /// These flags are static, so every instance of this enemy in the scene shares and overwrites
-    /// the same values.
+    /// faceLeft and OnRange are static, so every instance of this enemy in the scene shares and
+    /// overwrites the same values.
     /// </summary>
     public static bool faceLeft;
     public static bool OnRange;
-    public static bool Attack;
+    public bool Attack;
 
     //vida del enemigo
     public float actualHP;
@@ -49,7 +49,7 @@ public class TrialEnemy02BScript : MonoBehaviour {
     [HideInInspector]
     public static bool enemyDefeated;
     [HideInInspector]
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
     public GameObject OrbePrefab;
     public Transform SpawnOrbe;
@@ -82,7 +82,7 @@ public class TrialEnemy02BScript : MonoBehaviour {
         // Speed drops to zero for the knockback period, so the enemy holds still while it flashes.
         if (EnemyOnKnockBack) {
             enemySpeed = 0;
-        } else if (!EnemyOnKnockBack) {
+        } else if (!EnemyOnKnockBack && playerPos > rangeClose) {
             enemySpeed = 1;
         }
 

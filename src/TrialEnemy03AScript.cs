@@ -24,11 +24,10 @@ public class TrialEnemy03AScript : MonoBehaviour {
     public float MaxHP = 12f;
 
     /// <summary>
-    /// These static flags are shared by all instances, so one enemy's cooldown also blocks the
-    /// others from attacking.
+    /// OnRange is static and shared by all instances. OnAttack is this enemy's own cooldown.
     /// </summary>
     public static bool OnRange;
-    public static bool OnAttack;
+    public bool OnAttack;
 
     //Particula de explocion de enemigo
     public GameObject EnemyDefeatParticlesPrefab;
@@ -41,7 +40,7 @@ public class TrialEnemy03AScript : MonoBehaviour {
     [HideInInspector]
     public static bool enemyDefeated;
     [HideInInspector]
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
     public GameObject OrbePrefab;
     public Transform SpawnOrbe;

@@ -23,11 +23,11 @@ public class TrialEnemy04AScript : MonoBehaviour {
     public float playerPos;
 
     /// <summary>
-    /// These static flags are shared by all instances of this enemy.
+    /// faceLeft and OnRange are static and shared by all instances of this enemy.
     /// </summary>
     public static bool faceLeft;
     public static bool OnRange;
-    public static bool Attack;
+    public bool Attack;
 
     //vida del enemigo
     public float actualHP;
@@ -47,7 +47,7 @@ public class TrialEnemy04AScript : MonoBehaviour {
     [HideInInspector]
     public static bool enemyDefeated;
     [HideInInspector]
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
     public GameObject OrbePrefab;
     public Transform SpawnOrbe;

@@ -17,8 +17,8 @@ public class TrialEnemy05AScript : MonoBehaviour
 
     public float playerPos;
     /// <summary>
-    /// Static, so every instance of this class shares one facing, attack and knockback state; the
-    /// last instance to update or be hit wins.
+    /// Static, so every instance of this class shares one facing; the last instance to update
+    /// wins.
     /// </summary>
     public static bool faceLeft;
 
@@ -29,7 +29,7 @@ public class TrialEnemy05AScript : MonoBehaviour
     public float rangeClose = 1f;
     public float rangeAttack = 2f;
     public float rangePersecution = 6f;
-    public static bool Attack;
+    public bool Attack;
 
     public float MaxHP = 10;
     public float actualHP;
@@ -42,7 +42,7 @@ public class TrialEnemy05AScript : MonoBehaviour
     public Transform SpawnProjectil;
 
     public static bool enemyDefeated;
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
 
     public GameObject OrbePrefab;
@@ -79,7 +79,7 @@ public class TrialEnemy05AScript : MonoBehaviour
         {
             enemySpeed = 0;
 
-        } else if (!EnemyOnKnockBack) 
+        } else if (!EnemyOnKnockBack && playerPos >= rangeClose) 
         {
             enemySpeed = 1f;
 

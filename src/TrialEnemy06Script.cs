@@ -23,9 +23,9 @@ public class TrialEnemy06Script : MonoBehaviour
     public float rangeClose = 1f;
     public float rangeAttack = 2f;
     /// <summary>
-    /// Static, so all instances share the attack cooldown and knockback state.
+    /// True while this enemy's attack cools down.
     /// </summary>
-    public static bool Attack;
+    public bool Attack;
 
     public float MaxHP = 18;
     public float actualHP;
@@ -38,7 +38,7 @@ public class TrialEnemy06Script : MonoBehaviour
     public Transform SpawnProjectil;
 
     public static bool enemyDefeated;
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
 
     public GameObject OrbePrefab;

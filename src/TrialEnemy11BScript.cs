@@ -8,8 +8,8 @@ using static EnemyBasicScript;
 
 /// <summary>
 /// Chases the player inside rangePersecution, fires a projectile every 2.5 seconds while in range,
-/// and loses HP by bullet tag. The flags faceLeft, OnRange, Attack, enemyDefeated and
-/// EnemyOnKnockBack are static, so every instance of this script shares them.
+/// and loses HP by bullet tag. The flags faceLeft, OnRange and enemyDefeated are static, so every
+/// instance of this script shares them.
 /// </summary>
 public class TrialEnemy11BScript : MonoBehaviour
 {
@@ -28,7 +28,7 @@ public class TrialEnemy11BScript : MonoBehaviour
     public float playerPos;
     public static bool faceLeft;
     public static bool OnRange;
-    public static bool Attack;
+    public bool Attack;
 
     public float MaxHP = 14;
     public float actualHP;
@@ -41,7 +41,7 @@ public class TrialEnemy11BScript : MonoBehaviour
     public Transform ProjectilSpawn;
 
     public static bool enemyDefeated;
-    public static bool EnemyOnKnockBack;
+    public bool EnemyOnKnockBack;
 
     public GameObject OrbePrefab;
     public Transform SpawnOrbe;
@@ -59,7 +59,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         actualHP = MaxHP;
         rb2D = GetComponent<Rigidbody2D>();
         transform.position = new Vector2(transform.position.x, transform.position.y);
-        // Static flags keep their values across scene loads, so they are reset here at start.
+        // The static enemyDefeated keeps its value across scene loads, so it is reset here.
         enemyDefeated = false;
         EnemyOnKnockBack = false;
         Attack = false;
@@ -74,7 +74,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             enemySpeed = 0;
         }
-        else if (EnemyOnKnockBack == false)
+        else if (EnemyOnKnockBack == false && playerPos > rangeClose)
         {
             enemySpeed = 1.5f;
         }
@@ -91,7 +91,7 @@ public class TrialEnemy11BScript : MonoBehaviour
 
         }
         // This runs after the move, so a zero speed here only affects the next tick's check. The
-        // knockback block above overwrites it every tick.
+        // knockback block above keeps it while the player stays inside rangeClose.
         if (playerPos <= rangeClose)
         {
             enemySpeed = 0;

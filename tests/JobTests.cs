@@ -122,6 +122,10 @@ public class JobTests : TrialTest
         Assert.Equal(1, Count("ProjectilE11B(Clone)"));
         Engine.Run(20);
         Assert.Equal(0, Count("ProjectilE11B(Clone)"));
+        Vector3 at = Find("Enemy05A").transform.position;
+        Place(at.x + 0.5f, at.y);
+        Engine.Run(20);
+        Assert.Equal(at.x, Find("Enemy05A").transform.position.x, 1);
     }
 
     [Fact]

@@ -94,11 +94,66 @@ public class RuleTests : TrialTest
         for (int n = 0; n < tags.Length; n++)
         {
             hp.SetValue(script, 100f);
-            knockBack.SetValue(null, false);
+            knockBack.SetValue(script, false);
             GameObject shot = Touch(tags[n], enemy.transform.position);
             Engine.Run(1);
             Assert.Equal(100 - damage[n], (float)hp.GetValue(script));
             Object.Destroy(shot);
         }
+    }
+
+    [Theory]
+    [InlineData("Enemy01")]
+    [InlineData("Enemy02B")]
+    [InlineData("Enemy03A")]
+    [InlineData("Enemy04A")]
+    [InlineData("Enemy05A")]
+    [InlineData("Enemy06")]
+    [InlineData("Enemy07")]
+    [InlineData("Enemy11B")]
+    public void HittingOrDefeatingOneEnemyLeavesAnotherOfItsKindOpenToHits(string name)
+    {
+        SkipIntro();
+        GameObject enemy = Find(name);
+        GameObject other = Object.Instantiate(enemy, new Vector3(enemy.transform.position.x, -12, 0), Quaternion.identity);
+        MonoBehaviour script = enemy.Components.OfType<MonoBehaviour>().Single();
+        MonoBehaviour otherScript = other.Components.OfType<MonoBehaviour>().Single();
+        FieldInfo hp = script.GetType().GetField("actualHP");
+        Engine.Run(1);
+        Touch("Bullet", enemy.transform.position);
+        Engine.Run(1);
+        Touch("Bullet", other.transform.position);
+        Engine.Run(1);
+        float otherHp = (float)hp.GetValue(otherScript);
+        Assert.True(otherHp < (float)script.GetType().GetField("MaxHP").GetValue(otherScript));
+        Engine.Run(60);
+        hp.SetValue(script, 1f);
+        Touch("Bullet", enemy.transform.position);
+        Engine.Run(10);
+        Assert.Null(Find(name));
+        Touch("Bullet", other.transform.position);
+        Engine.Run(1);
+        Assert.True((float)hp.GetValue(otherScript) < otherHp);
+    }
+
+    [Theory]
+    [InlineData("Enemy02B", "ProjectilE02B(Clone)")]
+    [InlineData("Enemy03A", "Enemy03Bullet(Clone)")]
+    [InlineData("Enemy04A", "AttackE04A(Clone)")]
+    [InlineData("Enemy05A", "ProjectilE05A(Clone)")]
+    [InlineData("Enemy06", "AttackE06(Clone)")]
+    [InlineData("Enemy07", "AttackE07C(Clone)")]
+    [InlineData("Enemy11B", "ProjectilE11B(Clone)")]
+    public void OneEnemyFiringLeavesAnotherOfItsKindFreeToFire(string name, string shot)
+    {
+        SkipIntro();
+        GameObject enemy = Find(name);
+        GameObject other = Object.Instantiate(enemy, new Vector3(enemy.transform.position.x, -18, 0), Quaternion.identity);
+        Place(enemy.transform.position.x, enemy.transform.position.y + 1.5f);
+        Engine.Run(1);
+        Assert.Equal(1, Count(shot));
+        Place(other.transform.position.x, other.transform.position.y + 1.5f);
+        Engine.Run(1);
+        Assert.Equal(2, Count(shot));
     }
 }
