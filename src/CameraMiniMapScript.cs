@@ -35,8 +35,8 @@ public class CameraMiniMapScript : MonoBehaviour
 
         ReadMapfloat = ReadMap;
         
-        // ReadMap is static and acts as the open flag: 0 means closed and 1 means open. Holding m
-        // only opens the map once.
+        // ReadMap is static and acts as the open flag: 0 means closed, 1 open and 2 closing.
+        // Holding m only opens the map once.
         if(Input.GetKey("m") && ReadMap == 0)
         {
             miniMap.SetActive(true);
@@ -46,9 +46,10 @@ public class CameraMiniMapScript : MonoBehaviour
         }
         if(Input.GetKey("v") && ReadMap == 1)
         {
-            // While v is held, a new close coroutine starts every frame until the first one resets
-            // ReadMap after 0.2 s.
+            // ReadMap 2 keeps a held v from starting another close until this one resets ReadMap
+            // after 0.2 s.
             StartCoroutine(MapReaded());
+            ReadMap = 2;
         }
 
     }

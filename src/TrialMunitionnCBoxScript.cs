@@ -56,6 +56,14 @@ public class TrialMunitionnCBoxScript : MonoBehaviour
             PickBulletC();
         }
 
+        if (Input.GetKeyDown("x") && OnText == 1)
+        {
+            if (zoneText.text == lines[index])
+            {
+                NextText();
+            }
+        }
+
         // Holds on every tick once the last line is complete, so ClearText is queued again each
         // tick until the text clears.
         if (index == lines.Length - 1 && zoneText.text == lines[index])

@@ -46,6 +46,9 @@ public class TrialResourcesBoxAScript : MonoBehaviour
             Picked = 2;
             PickResources();
         }
+        if(Input.GetKeyDown ("x") && OnText == 1 && zoneText.text == lines[index]){
+            NextText();
+        }
        
         // Once the last line is fully typed, this queues another ClearText every step until the
         // text changes.

@@ -47,12 +47,15 @@ public class TrialZoneBScript : MonoBehaviour
     public void StartDialogue (){
         zoneText.text = string.Empty;
         index = 0;
+        CancelInvoke("ClearText");
+        StopAllCoroutines();
         StartCoroutine(WriteText());
     }
     public void NextText(){
         if(index < lines.Length-1){
             index ++;
             zoneText.text = string.Empty;
+            StopAllCoroutines ();
             StartCoroutine (WriteText());
         }
 

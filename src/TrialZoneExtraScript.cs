@@ -56,6 +56,8 @@ public class TrialZoneExtraScript : MonoBehaviour
     {
         zoneText.text = string.Empty;
         index = 0;
+        CancelInvoke("ClearText");
+        StopAllCoroutines();
         StartCoroutine(WriteText());
     }
 
@@ -66,6 +68,7 @@ public class TrialZoneExtraScript : MonoBehaviour
         {
             index++;
             zoneText.text = string.Empty;
+            StopAllCoroutines();
             StartCoroutine(WriteText());
         }
     }

@@ -241,10 +241,15 @@ public class JobTests : TrialTest
     {
         SkipIntro();
         Hero.playerActualArmor = 10;
+        Get<TrialMunitionnCBoxScript>("MunitionCBox").lines = new[] { "Bullet C found.", "Shoot it with Z." };
         Place(52, 0);
         Hold("x");
         Assert.Equal(1, TrialPlayerScript.BulletC);
         Assert.Equal(1, GameStatusTrialScript.keyC);
+        Engine.Run(45);
+        Hold("x");
+        Engine.Run(48);
+        Assert.Equal("Shoot it with Z.", Get<Text>("MunitionCBox.zoneText").text);
         Place(58, 0);
         Hold("x");
         Engine.Run(1);
@@ -287,6 +292,15 @@ public class JobTests : TrialTest
         Engine.Run(26);
         Assert.Equal("", Get<Text>(zone + ".zoneText").text);
         Assert.Equal(0, TrialPlayerScript.ToEvent);
+        for (int entry = 0; entry < 2; entry++)
+        {
+            Place(Find(zone).transform.position.x, 0);
+            Engine.Run(1);
+            Place(Find(zone).transform.position.x, 4);
+            Engine.Run(2);
+        }
+        Engine.Run((line.Length - 1) * 3);
+        Assert.Equal(line, Get<Text>(zone + ".zoneText").text);
     }
 
     [Fact]

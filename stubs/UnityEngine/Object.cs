@@ -146,10 +146,22 @@ namespace UnityEngine
             return Engine.StartRoutine(this, routine);
         }
 
+        /// <summary>Stops every coroutine that this behaviour started.</summary>
+        public void StopAllCoroutines()
+        {
+            Engine.StopCoroutines(this);
+        }
+
         /// <summary>Calls the method of that name on this behaviour after t seconds of scaled time.</summary>
         public void Invoke(string methodName, float time)
         {
             Engine.InvokeLater(this, methodName, time);
+        }
+
+        /// <summary>Drops the calls of that method that Invoke has queued on this behaviour.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
         }
     }
 
