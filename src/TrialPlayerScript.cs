@@ -160,6 +160,7 @@ public class TrialPlayerScript : MonoBehaviour
     public AudioSource audioSource;
     public AudioClip soundDamage;
     public AudioClip soundSelectMunition;
+    private bool selectMunitionPressed;
     public static float levelUP;
     public AudioClip soundReachLevel;
     private static float OnZone;
@@ -440,9 +441,7 @@ public class TrialPlayerScript : MonoBehaviour
             animator.SetBool("WalkDown", false);
         }
 
-        MoveDiagonal();
-        
-        if(playerActualArmor == 0)
+        if(playerActualArmor == 0 && playerSpeed == 3)
         {
             playerSpeed = playerSpeed/2;
         }
@@ -472,6 +471,7 @@ public class TrialPlayerScript : MonoBehaviour
                 speedStandard = playerSpeed;
             }
         }
+        MoveDiagonal();
         cgCooldownfloat = cgCooldown;
     }
 
@@ -643,13 +643,26 @@ public class TrialPlayerScript : MonoBehaviour
     }
 
     /// <summary>
+    /// A press of C is kept from its frame until the next physics step reads it, so a frame
+    /// without a step does not lose it and a frame with two steps does not count it twice.
+    /// </summary>
+    private void Update()
+    {
+        if (Input.GetKeyDown("c") && Time.timeScale > 0)
+        {
+            selectMunitionPressed = true;
+        }
+    }
+
+    /// <summary>
     /// Each press of C steps SetMunition through 0 to 4. The step from 4 to 5 is wrapped back to 0
     /// within the same call.
     /// </summary>
     private void SelectMunition()
     {
-        if(Input.GetKey("c") && Input.GetKeyDown("c"))
+        if(selectMunitionPressed)
         {
+            selectMunitionPressed = false;
             SetMunition = SetMunition+1;
             audioSource.clip = soundSelectMunition;
             audioSource.Play();
@@ -712,9 +725,9 @@ public class TrialPlayerScript : MonoBehaviour
     }
 
     /// <summary>
-    /// panelParticles orders the panels Full (0), Medium (1), Low (2). Low needs state 1, so it
-    /// only shows after Medium has shown. Reaching Full resets the state to 0. Any panel that is
-    /// open while OnHG is 1 gets hidden.
+    /// panelParticles records the panel shown: Full (0), Medium (1), Low (2). Medium and Low switch
+    /// on once when the armour enters their range, from whichever panel was shown. Any panel that
+    /// is open while OnHG is 1 gets hidden.
     /// </summary>
     private void PlayerStatusPanels()//Los diferentes status del canvas, y lo q pasa cuando se activa el CGH
     {
@@ -733,7 +746,7 @@ public class TrialPlayerScript : MonoBehaviour
                 cgPlayerArmorLowPanel.SetActive(false);
                 panelParticles = 0;
             }
-            if (playerActualArmor < 75 && playerActualArmor >= 50 && OnHG == 0 && panelParticles ==0) //ArmorMedium
+            if (playerActualArmor < 75 && playerActualArmor >= 50 && OnHG == 0 && panelParticles !=1) //ArmorMedium
             {
                 cgPlayerArmorFullPanel.SetActive(false);
                 cgPlayerArmorMediumPanel.SetActive(true);
@@ -741,7 +754,7 @@ public class TrialPlayerScript : MonoBehaviour
                 panelParticles = 1;
                 StartCoroutine(panelParticlesCooldown());
             }
-            if (playerActualArmor < 50 && OnHG == 0 && panelParticles == 1) //ArmorLow
+            if (playerActualArmor < 50 && OnHG == 0 && panelParticles != 2) //ArmorLow
             {
                 cgPlayerArmorFullPanel.SetActive(false);
                 cgPlayerArmorMediumPanel.SetActive(false);

@@ -40,6 +40,10 @@ public class JobTests : TrialTest
         Vector3 still = Hero.transform.position;
         Engine.Run(10);
         Assert.Equal(still, Hero.transform.position);
+        Hero.playerActualArmor = 0;
+        Engine.Run(10);
+        Hold("right", 50);
+        Assert.Equal(still.x + 1.5f, Hero.transform.position.x, 3);
     }
 
     [Fact]
