@@ -142,7 +142,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             Attack = true;
             animator.SetBool("E011", true);
-            GameObject Projectil = Instantiate(ProjectilPrefab, ProjectilSpawn.position, ProjectilSpawn.rotation);
+            Instantiate(ProjectilPrefab, ProjectilSpawn.position, ProjectilSpawn.rotation);
             StartCoroutine(CanAttack());
         }
     }
@@ -201,7 +201,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             if (EnemyOnKnockBack == false)
             {
-                GameObject HitParticles = Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
+                Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
                 DownHP();
                 CheckHP();
                 EnemyKnocbak();
@@ -216,7 +216,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             if (EnemyOnKnockBack == false)
             {
-                GameObject HitParticles = Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
+                Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
                 DownHPb();
                 CheckHP();
                 EnemyKnocbak();
@@ -229,7 +229,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             if (EnemyOnKnockBack == false)
             {
-                GameObject HitParticles = Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
+                Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
                 DownHPc();
                 CheckHP();
                 EnemyKnocbak();
@@ -242,7 +242,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             if (EnemyOnKnockBack == false)
             {
-                GameObject HitParticles = Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
+                Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
                 DownHPd();
                 CheckHP();
                 EnemyKnocbak();
@@ -255,7 +255,7 @@ public class TrialEnemy11BScript : MonoBehaviour
         {
             if (EnemyOnKnockBack == false)
             {
-                GameObject HitParticles = Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
+                Instantiate(HitParticlesPrefab, PointImpact.position, PointImpact.rotation);
                 DownHPe();
                 CheckHP();
                 EnemyKnocbak();
