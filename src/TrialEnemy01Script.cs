@@ -293,11 +293,9 @@ public class TrialEnemy01Script : MonoBehaviour
     {
         // The sprite is drawn at about 29% opacity for 2 s, longer than the 1 s knockback, so it
         // can fade again before restoring.
-        Color color = new Color(1, 1, 1, 0.294117647058824f);
-        spriteRenderer.color = color;
+        spriteRenderer.color = new Color(1, 1, 1, 0.294117647058824f);
         yield return new WaitForSeconds(2);
-        Color colorA = new Color(1, 1, 1, 1);
-        spriteRenderer.color = colorA;
+        spriteRenderer.color = new Color(1, 1, 1, 1);
     }
 
 

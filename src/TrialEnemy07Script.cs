@@ -277,11 +277,9 @@ public class TrialEnemy07Script : MonoBehaviour
     /// </summary>
     IEnumerator ChangeColorEnemy() 
     {
-        Color colorD = new Color(1f, 1f, 1f, 0.29411765f);
-        spriteRenderer.color = colorD;
+        spriteRenderer.color = new Color(1f, 1f, 1f, 0.29411765f);
         yield return new WaitForSeconds(2f);
-        Color colorC = new Color(1f, 1f, 1f, 1f);
-        spriteRenderer.color = colorC;
+        spriteRenderer.color = new Color(1f, 1f, 1f, 1f);
 
     }
     

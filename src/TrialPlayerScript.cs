@@ -1392,11 +1392,9 @@ public class TrialPlayerScript : MonoBehaviour
     /// </summary>
     IEnumerator ChangeColorIdle()// Cambia la transparencia del sprite del jugador tras recibir daño
     {
-        Color colorChange = new Color(1f, 1f, 1f, 75f / 255f);
-        spriteRenderer.color = colorChange;
+        spriteRenderer.color = new Color(1f, 1f, 1f, 75f / 255f);
         yield return new WaitForSeconds(3f);
-        Color colorChange1 = new Color(1f, 1f, 1f, 1f);
-        spriteRenderer.color = colorChange1;
+        spriteRenderer.color = new Color(1f, 1f, 1f, 1f);
     }
 
     /// <summary>

@@ -104,21 +104,17 @@ public class TrialSceneScript : MonoBehaviour
     void ChangeColorGate(){
             //GateA
             if(GameStatusTrialScript.keyA == 1){
-                Color futher = new Color(0,1,0.4f,1);
-                 GateAPrefab.color = futher;
+                GateAPrefab.color = new Color(0,1,0.4f,1);
             }
             //GateB
             if(GameStatusTrialScript.keyB == 1){
-                Color futher = new Color(0,1,0.4f,1);
-                 GateBPrefab.color = futher;
+                GateBPrefab.color = new Color(0,1,0.4f,1);
             }
              if(GameStatusTrialScript.keyC == 1){
-                Color futher = new Color(0,1,0.4f,1);
-                 GateCPrefab.color = futher;
+                GateCPrefab.color = new Color(0,1,0.4f,1);
             }
             if(GameStatusTrialScript.keyD == 1){
-                Color futher = new Color(0,1,0.4f,1);
-                 GateExtraPrefab.color = futher;
+                GateExtraPrefab.color = new Color(0,1,0.4f,1);
             }
             
     }
