@@ -89,11 +89,11 @@ public class TrialEnemy05AScript : MonoBehaviour
         // ToEvent must be 0 for chasing and firing to happen.
         if (playerPos <= rangePersecution && !EnemyOnKnockBack && TrialPlayerScript.ToEvent == 0) 
         {
-            Vector2 move = new Vector2(player.position.x, player.position.y);
+            Vector2 targetPos = new Vector2(player.position.x, player.position.y);
             // Moves at most enemySpeed * deltaTime per physics step, for example 1 * 0.02 = 0.02
             // units at the default 50 Hz.
-            Vector2 target = Vector2.MoveTowards(rb2D.position, move, enemySpeed * Time.deltaTime);
-            rb2D.MovePosition(target);
+            Vector2 movePos = Vector2.MoveTowards(rb2D.position, targetPos, enemySpeed * Time.deltaTime);
+            rb2D.MovePosition(movePos);
             animator.SetBool("Move", true);
         }
 
